@@ -17,7 +17,7 @@ public class JobTests : Scene
         Run(1);
         Vector3 standing = player.transform.position;
         Run(5);
-        Assert.Equal(standing, player.transform.position);
+        Assert.True(standing == player.transform.position);
         Assert.True(playerAnimator.GetBool("Open"));
     }
 
@@ -28,17 +28,17 @@ public class JobTests : Scene
         Input.SetAxis("HorizontalR", 1);
         Input.SetAxis("VerticalR", 1);
         Run(10);
-        Assert.Equal(new Vector3(0.7f, 1.4f), flame.transform.position);
+        Assert.True(new Vector3(0.7f, 1.4f) == flame.transform.position);
         Assert.Equal(1, flame.GetComponent<SpriteRenderer>().color.a);
 
         Input.ReleaseAll();
         Run(1);
-        Assert.Equal(new Vector3(0.7f, 1.4f) - new Vector3(0.04f, 0.04f) * 0.7071068f, flame.transform.position);
+        Assert.True(new Vector3(0.7f, 1.4f) - new Vector3(0.04f, 0.04f) * 0.7071068f == flame.transform.position);
         for (int frame = 0; frame < 100 && !movementFlame.close; frame++)
         {
             Run(1);
         }
-        Assert.Equal(mochila.transform.position, flame.transform.position);
+        Assert.True(mochila.transform.position == flame.transform.position);
         Assert.Equal(0.3f, flame.GetComponent<SpriteRenderer>().color.a);
         Run(49);
         Assert.True(movementFlame.close);
@@ -62,9 +62,9 @@ public class JobTests : Scene
         Run(1);
         Assert.True(torchAnimator.GetBool("poseido"));
         Assert.True(movementFlame.pose);
-        Assert.Equal(antorcha.flamaAn.transform.position, flame.transform.position);
+        Assert.True(antorcha.flamaAn.transform.position == flame.transform.position);
         antorcha.transform.position += new Vector3(0, 1);
-        Assert.Equal(antorcha.flamaAn.transform.position, flame.transform.position);
+        Assert.True(antorcha.flamaAn.transform.position == flame.transform.position);
 
         flame.transform.position = new Vector3(-5, 0);
         Run(1);
@@ -84,14 +84,12 @@ public class JobTests : Scene
     public void PossessedTorchMovesItsPlatformWithTheFlame()
     {
         Antorcha antorcha = Torch(new Vector3(1, 0.2f), -10, 10, -10, 10);
-        Input.SetButton("Flame", true);
-        Input.SetButton("Atack", true);
-        Run(1);
+        Possess();
         Input.SetAxis("HorizontalR", 1);
         Input.SetAxis("VerticalR", -1);
         Run(10);
-        Assert.Equal(new Vector3(2.2f, -1), antorcha.transform.position);
-        Assert.Equal(antorcha.flamaAn.transform.position, flame.transform.position);
+        Assert.True(new Vector3(2.2f, -1) == antorcha.transform.position);
+        Assert.True(antorcha.flamaAn.transform.position == flame.transform.position);
     }
 
     [Fact]
@@ -101,9 +99,9 @@ public class JobTests : Scene
         Input.SetAxis("Horizontal", 1);
         Run(10);
         player.transform.position = new Vector3(5, 0);
-        Assert.Equal(new Vector3(1, 1, -10), mainCamera.transform.position);
+        Assert.True(new Vector3(1, 1, -10) == mainCamera.transform.position);
         Run(1);
-        Assert.Equal(player.transform.position + new Vector3(0, 1, -10), mainCamera.transform.position);
+        Assert.True(player.transform.position + new Vector3(0, 1, -10) == mainCamera.transform.position);
 
         Input.SetButton("Flame", true);
         Run(1);
@@ -140,7 +138,7 @@ public class JobTests : Scene
         Run(1);
         Input.SetAxis("Horizontal", 1);
         Run(10);
-        Assert.Equal(new Vector3(0.5f, 0, 10), layer.transform.position);
+        Assert.True(new Vector3(0.5f, 0, 10) == layer.transform.position);
         player.transform.position += new Vector3(0, 4);
         Run(1);
         Assert.Equal(1, layer.transform.position.y, 2);
@@ -153,7 +151,7 @@ public class JobTests : Scene
         Run(10);
         Input.SetKey(KeyCode.K, true);
         Run(1);
-        Assert.Equal(new Vector3(0, 0), player.transform.position);
+        Assert.True(new Vector3(0, 0) == player.transform.position);
     }
 
     [Fact]
@@ -171,9 +169,7 @@ public class JobTests : Scene
     public void AtackOutOfRangePossessesNothing()
     {
         Antorcha antorcha = Torch(new Vector3(5, 0.2f), -10, 10, -10, 10);
-        Input.SetButton("Flame", true);
-        Input.SetButton("Atack", true);
-        Run(5);
+        Possess();
         Assert.False(antorcha.cuadro.activeSelf);
         Assert.False(antorcha.GetComponent<Animator>().GetBool("poseido"));
         Assert.False(movementFlame.pose);
@@ -187,9 +183,7 @@ public class JobTests : Scene
     public void PlatformStopsAtItsBounds(float horizontal, float vertical)
     {
         Antorcha antorcha = Torch(new Vector3(1, 0.2f), 0.5f, 1.5f, -0.3f, 0.7f);
-        Input.SetButton("Flame", true);
-        Input.SetButton("Atack", true);
-        Run(1);
+        Possess();
         Input.SetAxis("HorizontalR", horizontal);
         Input.SetAxis("VerticalR", vertical);
         Run(20);
@@ -201,12 +195,10 @@ public class JobTests : Scene
     public void PlatformWithABoundAtZeroStaysStill()
     {
         Antorcha antorcha = Torch(new Vector3(1, 0.2f), -10, 10, 0, 10);
-        Input.SetButton("Flame", true);
-        Input.SetButton("Atack", true);
-        Run(1);
+        Possess();
         Input.SetAxis("HorizontalR", 1);
         Input.SetAxis("VerticalR", 1);
         Run(10);
-        Assert.Equal(new Vector3(1, 0.2f), antorcha.transform.position);
+        Assert.True(new Vector3(1, 0.2f) == antorcha.transform.position);
     }
 }

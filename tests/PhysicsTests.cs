@@ -44,9 +44,7 @@ public class PhysicsTests : Scene
         Run(40);
         Assert.Equal(2.25f, player.transform.position.y, 3);
 
-        Input.SetButton("Flame", true);
-        Input.SetButton("Atack", true);
-        Run(1);
+        Possess();
         Input.SetAxis("HorizontalR", 1);
         Run(10);
         Assert.Equal(2.2f, player.transform.position.x, 3);

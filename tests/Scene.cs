@@ -67,6 +67,13 @@ public class Scene
         return antorcha;
     }
 
+    protected static void Possess()
+    {
+        Input.SetButton("Flame", true);
+        Input.SetButton("Atack", true);
+        Run(1);
+    }
+
     protected static void Run(int frames)
     {
         for (int frame = 0; frame < frames; frame++)

@@ -8,12 +8,10 @@ public class GameObject
 {
     internal static readonly List<GameObject> scene = new List<GameObject>();
     internal readonly List<Component> components = new List<Component>();
-    public string name;
     public string tag = "Untagged";
 
     public GameObject(string name)
     {
-        this.name = name;
         transform = AddComponent<Transform>();
         scene.Add(this);
     }
@@ -137,9 +135,9 @@ public class MonoBehaviour : Component
 
     internal void RunCoroutines()
     {
-        var due = coroutines.FindAll(c => Time.frameCount > c.frame && (Time.frameCount - c.frame) / 50f >= c.seconds);
+        List<(IEnumerator routine, int frame, float seconds)> due = coroutines.FindAll(c => Time.frameCount > c.frame && (Time.frameCount - c.frame) / 50f >= c.seconds);
         coroutines = coroutines.Except(due).ToList();
-        foreach (var coroutine in due)
+        foreach ((IEnumerator routine, int frame, float seconds) coroutine in due)
         {
             StartCoroutine(coroutine.routine);
         }
@@ -196,7 +194,6 @@ public class Camera : Component
     }
 }
 
-[AttributeUsage(AttributeTargets.Field)]
 public class SerializeField : Attribute
 {
 }

@@ -35,7 +35,7 @@ internal static class Physics2D
             body.transform.position += (Vector3)body.velocity * Time.deltaTime;
         }
         List<BoxCollider2D> colliders = active.SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList();
-        var touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+        HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
         for (int i = 0; i < colliders.Count; i++)
         {
             for (int j = i + 1; j < colliders.Count; j++)

@@ -48,16 +48,6 @@ public struct Vector3
         return !(a == b);
     }
 
-    public override bool Equals(object other)
-    {
-        return other is Vector3 v && this == v;
-    }
-
-    public override int GetHashCode()
-    {
-        return HashCode.Combine(x, y, z);
-    }
-
     public static float Distance(Vector3 a, Vector3 b)
     {
         Vector3 d = a - b;
