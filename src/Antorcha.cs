@@ -69,8 +69,10 @@ public class Antorcha : MonoBehaviour
         }
         else
         {
-            // Runs on every frame this torch is out of range.
-            flama.gameObject.transform.SetParent(null);
+            if (flama.transform.parent == transform)
+            {
+                flama.gameObject.transform.SetParent(null);
+            }
             pose = false;
             anim.SetBool("poseido", false);
         }

@@ -128,4 +128,12 @@ public class MovementPlayer : MonoBehaviour
             gameObject.transform.SetParent(null);
         }
     }
+
+    public void OnCollisionExit2D(Collision2D col)
+    {
+        if (col.gameObject.tag == "Plataforma")
+        {
+            gameObject.transform.SetParent(null);
+        }
+    }
 }

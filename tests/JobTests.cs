@@ -50,6 +50,7 @@ public class JobTests : Scene
     public void TorchIsPossessedInRangeUntilTheFlameLeaves()
     {
         Antorcha antorcha = Torch(new Vector3(1, 0.2f), 0, 0, 0, 0);
+        Torch(new Vector3(20, 0.2f), 0, 0, 0, 0);
         Animator torchAnimator = antorcha.GetComponent<Animator>();
         Run(1);
         Assert.False(antorcha.cuadro.activeSelf);

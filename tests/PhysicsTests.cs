@@ -48,6 +48,15 @@ public class PhysicsTests : Scene
         Input.SetAxis("HorizontalR", 1);
         Run(10);
         Assert.Equal(2.2f, player.transform.position.x, 3);
+
+        Input.ReleaseAll();
+        Input.SetAxis("Horizontal", 1);
+        Run(16);
+        Possess();
+        float x = player.transform.position.x;
+        Input.SetAxis("HorizontalR", -1);
+        Run(5);
+        Assert.Equal(x, player.transform.position.x, 3);
     }
 
     [Fact]

@@ -75,7 +75,6 @@ public class Component
 public class Transform : Component
 {
     readonly List<Transform> children = new List<Transform>();
-    Transform parent;
     Vector3 worldPosition;
 
     public Vector3 localScale = new Vector3(1, 1, 1);
@@ -93,6 +92,8 @@ public class Transform : Component
             }
         }
     }
+
+    public Transform parent { get; private set; }
 
     public Vector3 right
     {

@@ -84,6 +84,11 @@ internal static class Physics2D
                 }
             }
         }
+        foreach ((BoxCollider2D a, BoxCollider2D b) in contacts.Except(touching).Where(c => !c.Item1.isTrigger && !c.Item2.isTrigger))
+        {
+            a.gameObject.Send("OnCollisionExit2D", new Collision2D { gameObject = b.gameObject });
+            b.gameObject.Send("OnCollisionExit2D", new Collision2D { gameObject = a.gameObject });
+        }
         contacts = touching;
     }
 }
