@@ -14,7 +14,7 @@ public class Antorcha : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        initialPoint = (Vector2)transform.position;
+        initialPoint = transform.position;
         pose = false;
         anim = GetComponent<Animator>();
         flamaAn.SetActive(false);
@@ -27,7 +27,7 @@ public class Antorcha : MonoBehaviour
     void Update()
     { 
         // Compared in 2D, so z is ignored.
-        float distance = Vector2.Distance((Vector2)flamita.transform.position, (Vector2)transform.position);
+        float distance = Vector2.Distance(flamita.transform.position, transform.position);
         if (distance <= findRadius  && flama.flame)
         {
             cuadro.SetActive(true);

@@ -34,7 +34,7 @@ public class CheckPoints : MonoBehaviour
 
         if (other.tag == "Muerte")
         {
-            transform.transform.position = checkPoint;
+            transform.position = checkPoint;
         }
     }
 
