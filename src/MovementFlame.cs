@@ -34,8 +34,7 @@ public class MovementFlame : MonoBehaviour
             }
 
             Vector3 GuardSpot = mochila.transform.position;
-            float distance = Vector3.Distance(mochila.transform.position, transform.position);
-            
+
             // Returns to the backpack at a third of the steering speed.
             float deltaStep = (speed/3) * Time.deltaTime;
             transform.position = Vector3.MoveTowards(transform.position, GuardSpot, deltaStep);
