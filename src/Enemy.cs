@@ -20,20 +20,20 @@ public class Enemy : MonoBehaviour
     {
         // Target defaults to the spawn point, so an enemy that loses sight of the player walks
         // back to where it started.
-        Vector3 GuardSpot = initialPosition;
+        Vector3 target = initialPosition;
         // Full 3D distance, so any z difference between player and enemy counts against the vision
         // radius.
         float distance = Vector3.Distance(player.transform.position, transform.position);
         if(distance < visionRadius)
         {
-            GuardSpot = player.transform.position;
+            target = player.transform.position;
         }
         // MoveTowards never overshoots the target, so the enemy stops exactly on the player or
         // spawn point.
         float deltaStep = speed * Time.deltaTime;
-        transform.position = Vector3.MoveTowards(transform.position, GuardSpot, deltaStep);
+        transform.position = Vector3.MoveTowards(transform.position, target, deltaStep);
 
-        Debug.DrawLine(transform.position, GuardSpot, Color.green);
+        Debug.DrawLine(transform.position, target, Color.green);
         // Facing follows the sign of localScale.x; when the x positions are equal, neither branch
         // runs and the facing is kept.
         if (player.transform.position.x < transform.position.x)

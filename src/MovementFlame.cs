@@ -33,14 +33,14 @@ public class MovementFlame : MonoBehaviour
                 gameObject.GetComponent<SpriteRenderer>().color = transparente;             
             }
 
-            Vector3 GuardSpot = mochila.transform.position;
+            Vector3 target = mochila.transform.position;
 
             // Returns to the backpack at a third of the steering speed.
             float deltaStep = (speed/3) * Time.deltaTime;
-            transform.position = Vector3.MoveTowards(transform.position, GuardSpot, deltaStep);
+            transform.position = Vector3.MoveTowards(transform.position, target, deltaStep);
             // Possession ends whenever the flame is not held out.
             pose = false;
-            Debug.DrawLine(transform.position, GuardSpot, Color.green);
+            Debug.DrawLine(transform.position, target, Color.green);
         }
         else
         {
@@ -93,8 +93,8 @@ public class MovementFlame : MonoBehaviour
             {
                 Vector3 dir = transform.right;            
                 // Inside FixedUpdate, Time.deltaTime gives the fixed step.
-                Vector3 stepLF = speed * movement * dir * Time.deltaTime;
-                transform.position += stepLF;
+                Vector3 step = speed * movement * dir * Time.deltaTime;
+                transform.position += step;
             }
 
             float movementRV = Input.GetAxis("VerticalR");
@@ -102,9 +102,9 @@ public class MovementFlame : MonoBehaviour
             // backpack, while Update pulls it back.
             if (Input.GetAxis("VerticalR") != 0 && flame == true)
             {
-                Vector3 dirV = transform.up;
-                Vector3 stepRV = speed * movementRV * dirV * Time.deltaTime;
-                transform.position += stepRV;
+                Vector3 dir = transform.up;
+                Vector3 step = speed * movementRV * dir * Time.deltaTime;
+                transform.position += step;
             }
         }
         
